@@ -34,7 +34,7 @@ namespace Quariza.FontAPI
 
             Logger.LogInfo($"Plugin {MyPluginInfo.PLUGIN_NAME} v{MyPluginInfo.PLUGIN_VERSION} loaded successfully.");
 
-            Logger.LogInfo($"FontAPI Loaded. Waiting for mods to register fonts...");
+            Logger.LogInfo("FontAPI Loaded. Waiting for mods to register fonts...");
         }
     }
 }
